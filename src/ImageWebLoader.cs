@@ -1,0 +1,7 @@
+namespace telmeRex.Utils {
+    /// <summary>
+    /// Загрузчик изображений с веб-сервера.
+    /// </summary>
+    public class ImageWebLoader {
+    }
+}
