@@ -26,7 +26,7 @@ namespace telmeRex.Utils {
                 //удаление тегов, кроме ссылок
                 var outputBuilder = new StringBuilder();
                 var blocks = output.Split(new[] { "</div>" }, StringSplitOptions.RemoveEmptyEntries);
-                var regX = new Regex("<(!br|br/)(?!\\/?a(?=>|\\s.*>))\\/?.*?>");
+                var regX = new Regex("<(?!br|br/)(?!\\/?a(?=>|\\s.*>))\\/?.*?>");
 
                 for (var index = 0; index < blocks.Length; index++)
                 {
