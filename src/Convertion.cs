@@ -40,6 +40,8 @@ namespace telmeRex.Utils {
             }
             catch (NotSupportedException) {
             }
+            catch (ArgumentException) {
+            }
 
             return (T?)null;
         }
