@@ -66,6 +66,7 @@ namespace telmeRex.Utils.Tests {
             var sundayUtc = DateTime.SpecifyKind(Sunday, DateTimeKind.Utc);
             Assert.Equal(Sunday.Date, CardUtil.GetPeriodStartUtc(ChargeRule.Day, sundayUtc));
             Assert.Equal(new DateTime(2026, 12, 21), CardUtil.GetPeriodStartUtc(ChargeRule.Week, sundayUtc));
+            Assert.Equal(new DateTime(2026, 12, 1), CardUtil.GetPeriodStartUtc(ChargeRule.Month, sundayUtc));
             Assert.Throws<NotSupportedException>(() => CardUtil.GetPeriodStartUtc((ChargeRule)9, sundayUtc));
 
             Assert.Equal("неделю", ChargeRuleUtils.GetChargeRuleText(ChargeRule.Week));
