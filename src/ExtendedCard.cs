@@ -59,7 +59,7 @@ namespace telmeRex.Utils
         public static ExtendedCard TryParseFullFormat(string card)
         {
             card = card?.Replace(" ", "").Trim();
-            return TryParseFull(card);
+            return card != null ? TryParseFull(card) : null;
         }
 
         /// <summary>

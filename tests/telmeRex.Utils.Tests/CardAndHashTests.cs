@@ -24,6 +24,7 @@ namespace telmeRex.Utils.Tests {
             Assert.Equal(7992739871, ExtendedCard.TryParseFullFormat("7379 9273 9871").CardId);
             Assert.Null(ExtendedCard.TryParseFullFormat("7500 0012 3456"));
             Assert.Null(ExtendedCard.TryParseFullFormat("123456"));
+            Assert.Null(ExtendedCard.TryParseFullFormat(null));
         }
 
         [Fact]
