@@ -53,11 +53,8 @@ namespace telmeRex.Utils {
                 throw new ArgumentOutOfRangeException("width");
             }
 
-            Image img;
-            using (var inputStream = new MemoryStream()) {
-                inputStream.Write(data, 0, data.Length);
-                img = Image.FromStream(inputStream);
-            }
+            using var inputStream = new MemoryStream(data);
+            using Image img = Image.FromStream(inputStream);
 
             if (img.Height <= height && img.Width <= width) {
                 return data;
@@ -75,7 +72,7 @@ namespace telmeRex.Utils {
                 resultWidth = (uint)Math.Round((percentHeight * img.Width) / 100.0d);
             }
 
-            Image newImage = img.GetThumbnailImage((int)resultWidth, (int)resultHeight, () => false, IntPtr.Zero);
+            using Image newImage = img.GetThumbnailImage((int)resultWidth, (int)resultHeight, () => false, IntPtr.Zero);
             var converter = new ImageConverter();
             var newImageData = (byte[])converter.ConvertTo(newImage, typeof(byte[]));
 
