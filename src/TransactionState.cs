@@ -12,7 +12,7 @@ public enum TransactionState
     /// This is the only negative code; default(TransactionState) is NoError, because its value is
     /// 0.
     /// </summary>
-    [Description("Нет ошибки")]
+    [Description("Транзакция не найдена")]
     NotFoundError=-1,
     
 	[Description("Нет ошибки")]
