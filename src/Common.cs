@@ -32,7 +32,7 @@ namespace telmeRex.Utils {
                 {
                     var block = regX.Replace(blocks[index], "");
                     if (!string.IsNullOrEmpty(block)) {
-                        if (block.Length > 5 && block.Substring(block.Length - 5, 5) != "<br/>" && output.Substring(output.Length - 5, 5) != "<br>") {
+                        if (block.Length > 5 && block.Substring(block.Length - 5, 5) != "<br/>" && block.Substring(block.Length - 4, 4) != "<br>") {
                             if (index + 1 < blocks.Length) {
                                 outputBuilder.AppendFormat("{0}<br>", block);
                             }
