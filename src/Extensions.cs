@@ -164,7 +164,7 @@ namespace telmeRex.Utils {
                 return String.Empty;
             }
 
-            return value.Value.ToString("hh\\:mm");
+            return $"{(int)value.Value.TotalHours:D2}:{value.Value:mm}";
         }
 
         /// <summary>
