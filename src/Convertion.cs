@@ -24,13 +24,13 @@ namespace telmeRex.Utils {
         public static T? Parse<T>(string value) where T : struct {
             var trimmed = value.TrimOrNull();
             if (string.IsNullOrWhiteSpace(trimmed)) {
-                return (T?)null;
+                return null;
             }
 
             try {
-                var nullable = System.ComponentModel.TypeDescriptor.GetConverter(typeof(T));
-                if (nullable != null) {
-                    var res = nullable.ConvertFromString(trimmed);
+                var converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(T));
+                if (converter != null) {
+                    var res = converter.ConvertFromString(trimmed);
                     if(res != null) {
                         return (T)res;
                     }
@@ -43,7 +43,7 @@ namespace telmeRex.Utils {
             catch (ArgumentException) {
             }
 
-            return (T?)null;
+            return null;
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace telmeRex.Utils {
                 return string.Empty;
             }
 
-            TimeSpan tSTime = System.TimeSpan.FromMinutes(time);
+            TimeSpan tSTime = TimeSpan.FromMinutes(time);
 
             return String.Format("{0:D2}:{1:D2}", tSTime.Hours,
                tSTime.Minutes);
