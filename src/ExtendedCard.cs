@@ -164,8 +164,7 @@ namespace telmeRex.Utils
 
         public static string GetCardIdFullString(Int64 cardId)
         {
-            string cardIdFullString = "7" + LuhnAlgorithm.GetCheckDigit(cardId) + cardId.ToString("D10");
-            return cardIdFullString;
+            return "7" + LuhnAlgorithm.GetCheckDigit(cardId) + cardId.ToString("D10");
         }
 
         public static long? GetCardIdFullNumber(long cardId)
