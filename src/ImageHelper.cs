@@ -15,7 +15,7 @@ namespace telmeRex.Utils {
         public static string GetFileExtension(string base64String) {
             var data = Convert.FromBase64String(base64String);
             var bytes = data[..2];
-            var codeHex = string.Join("", bytes.Select(mn => mn.ToString("X")));
+            var codeHex = string.Join("", bytes.Select(x => x.ToString("X")));
 
             switch (codeHex) {
                 case "5249":
