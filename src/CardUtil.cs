@@ -20,7 +20,7 @@ namespace telmeRex.Utils {
 					return Common.GetStartOfTheWeek(currentTimeUtc).ToUniversalTime();
 
 				case ChargeRule.Month:
-					return new DateTime(currentTimeUtc.Year, currentTimeUtc.Month, 1, 0, 0, 0, DateTimeKind.Utc).ToUniversalTime();
+					return new DateTime(currentTimeUtc.Year, currentTimeUtc.Month, 1, 0, 0, 0, DateTimeKind.Utc);
 
 				default:
 					throw new NotSupportedException($"Нет правила начисления для {rule}");
